@@ -209,7 +209,7 @@ namespace FenriZa.Pdt
             // OnProcessMessagesSkinInformation). Otherwise the process starts now.
             if (m_DeviceInformation.RequestSkins)
             {
-                m_ClientCommunicator.Send(ServerMessageHelper.BuildMessage(ServerMessages.RequestStyles, m_SubscriptionInformation.DeviceId));
+                m_ClientCommunicator.Send(ServerMessageHelper.BuildMessage(ServerMessages.RequestSkinInformation, m_SubscriptionInformation.DeviceId));
             }
             else
             {

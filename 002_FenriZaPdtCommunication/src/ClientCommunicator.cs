@@ -20,6 +20,7 @@ namespace FenriZa.Pdt.Communication
         private TcpClient m_Client;
         private bool m_Stopping = false;
         private StringBuilder m_data = new StringBuilder();
+        private Decoder m_Decoder = Encoding.UTF8.GetDecoder();
 
         public event EventHandler OnLostConnection;
 
@@ -150,9 +151,10 @@ namespace FenriZa.Pdt.Communication
                     int byteCount = stream.EndRead(ar);
                     if (byteCount > 0)
                     {
-                        // A multi-byte UTF-8 character split across two reads is decoded on its
-                        // own in each read.
-                        string data = Encoding.UTF8.GetString(m_Buffer, 0, byteCount);
+                        // The decoder keeps the bytes of a character split across two reads
+                        // until the next read completes it.
+                        char[] chars = new char[m_Decoder.GetCharCount(m_Buffer, 0, byteCount)];
+                        string data = new string(chars, 0, m_Decoder.GetChars(m_Buffer, 0, byteCount, chars, 0));
                         if (!string.IsNullOrEmpty(data))
                         {
                             m_data.Append(data);
