@@ -12,22 +12,36 @@ namespace FenriZa.Pdt.Tests
     /// <summary>
     /// The communication library as a caller uses it, with the program's ClientConnection.
     /// </summary>
-    public class CommunicationTests
+    public class CommunicationTests : IDisposable
     {
         private readonly BlockingCollection<string> m_Received = new BlockingCollection<string>();
 
-        private ClientCommunicator Connect(TcpListener listener, out NetworkStream stream)
+        private readonly TcpListener m_Listener = Terminal.Listen(0);
+        private ClientCommunicator m_Communicator;
+
+        /// <summary>
+        /// Starts a communicator against this test's listener, and gives the server's end.
+        /// </summary>
+        private NetworkStream Connect()
         {
-            ClientCommunicator communicator = new ClientCommunicator()
+            m_Communicator = new ClientCommunicator()
             {
-                ClientConnection = new ClientConnection() { HostName = "127.0.0.1", Port = ((IPEndPoint)listener.LocalEndpoint).Port }
+                ClientConnection = new ClientConnection() { HostName = "127.0.0.1", Port = ((IPEndPoint)m_Listener.LocalEndpoint).Port }
             };
-            communicator.DataReceived += (sender, e) => m_Received.Add(e.Data);
-            communicator.Start();
-            TcpClient peer = listener.AcceptTcpClient();
+            m_Communicator.DataReceived += (sender, e) => m_Received.Add(e.Data);
+            m_Communicator.Start();
+            TcpClient peer = m_Listener.AcceptTcpClient();
             peer.NoDelay = true;
-            stream = peer.GetStream();
-            return communicator;
+            return peer.GetStream();
+        }
+
+        public void Dispose()
+        {
+            if (m_Communicator != null)
+            {
+                m_Communicator.Stop();
+            }
+            m_Listener.Stop();
         }
 
         private string Next()
@@ -46,11 +60,9 @@ namespace FenriZa.Pdt.Tests
         [Fact]
         public void FramesWhatItSendsAndRaisesOneEventForEachMessage()
         {
-            TcpListener listener = Terminal.Listen(0);
-            NetworkStream stream;
-            ClientCommunicator communicator = Connect(listener, out stream);
+            NetworkStream stream = Connect();
 
-            communicator.Send("ok");
+            m_Communicator.Send("ok");
             byte[] sent = new byte[4];
             Assert.Equal(4, stream.Read(sent, 0, 4));
             Assert.Equal("\x0001ok\x0002", Encoding.UTF8.GetString(sent));
@@ -66,51 +78,34 @@ namespace FenriZa.Pdt.Tests
             Write(stream, two, 0, two.Length);
             Assert.Equal("a", Next());
             Assert.Equal("b", Next());
-
-            communicator.Stop();
-            listener.Stop();
         }
 
         [Fact]
         public void TextOutsideFramesAndEmptyFramesRaiseNothing()
         {
-            TcpListener listener = Terminal.Listen(0);
-            NetworkStream stream;
-            ClientCommunicator communicator = Connect(listener, out stream);
+            NetworkStream stream = Connect();
 
             byte[] data = Encoding.UTF8.GetBytes("junk\x0001\x0002x\x0002\x0001a\x0002");
             Write(stream, data, 0, data.Length);
             Assert.Equal("a", Next());
             Assert.Empty(m_Received);
-
-            communicator.Stop();
-            listener.Stop();
         }
 
         [Fact]
         public void AClosedServerRaisesOnLostConnection()
         {
-            TcpListener listener = Terminal.Listen(0);
-            NetworkStream stream;
-            ClientCommunicator communicator = Connect(listener, out stream);
+            NetworkStream stream = Connect();
             ManualResetEvent lost = new ManualResetEvent(false);
-            communicator.OnLostConnection += (sender, e) => lost.Set();
+            m_Communicator.OnLostConnection += (sender, e) => lost.Set();
 
             stream.Close();
             Assert.True(lost.WaitOne(Terminal.Timeout));
-
-            communicator.Stop();
-            listener.Stop();
         }
 
         [Fact]
         public void ARefusedConnectCallsErrorConnectingUntilStop()
         {
-            TcpListener probe = Terminal.Listen(0);
-            int closedPort = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-
-            ClientConnection connection = new ClientConnection() { HostName = "127.0.0.1", Port = closedPort };
+            ClientConnection connection = new ClientConnection() { HostName = "127.0.0.1", Port = Terminal.ClosedPort() };
             ClientCommunicator communicator = new ClientCommunicator() { ClientConnection = connection };
             int errors = 0;
             connection.OnErrorConnecting += (sender, e) =>

@@ -44,9 +44,7 @@ namespace FenriZa.Pdt.Tests
         [Fact]
         public void ConnectionRefusedShowsTheConfigurationAndOkConnectsWithIt()
         {
-            System.Net.Sockets.TcpListener probe = Terminal.Listen(0);
-            int closedPort = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int closedPort = Terminal.ClosedPort();
 
             using (Terminal terminal = new Terminal())
             {

@@ -45,6 +45,17 @@ namespace FenriZa.Pdt.Tests
         }
 
         /// <summary>
+        /// A port on this machine at which nothing listens.
+        /// </summary>
+        public static int ClosedPort()
+        {
+            TcpListener probe = Listen(0);
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        /// <summary>
         /// Saves the default settings with the given port through the program's ClientSettings.
         /// </summary>
         public static ClientSettings SaveSettings(int port)
