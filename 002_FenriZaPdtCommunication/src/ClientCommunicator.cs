@@ -132,8 +132,16 @@ namespace FenriZa.Pdt.Communication
             NetworkStream stream = (NetworkStream)ar.AsyncState;
             if (stream != null && stream.CanRead)
             {
-                stream.EndWrite(ar);
-                Trace.WriteLine("Message sent");
+                try
+                {
+                    stream.EndWrite(ar);
+                    Trace.WriteLine("Message sent");
+                }
+                catch (IOException)
+                {
+                    // A connection reset while the write was pending fails it here; the pending
+                    // read reports the lost connection.
+                }
             }
         }
 
