@@ -49,8 +49,8 @@ namespace FenriZa.Pdt
         private ScreenState m_ScreenState = ScreenState.None;
 
         /// <summary>
-        /// Screen requested while an error message was showing; it is shown once the error is
-        /// dismissed, and is None when nothing is pending.
+        /// Screen requested while an error message was showing, or else the screen the error
+        /// covers; it is shown once the error is dismissed.
         /// </summary>
         private ScreenState m_NextScreenState = ScreenState.None;
 
@@ -71,8 +71,8 @@ namespace FenriZa.Pdt
         private readonly ProcessMessages m_ProcessMessages = new ProcessMessages();
 
         /// <summary>
-        /// Menu screens stack up, each pushed as a new control; only the top one is shown, and none
-        /// are popped here.
+        /// Menu screens are pushed as new controls; only the top one is shown, so a new menu
+        /// releases the one it covers.
         /// </summary>
         private readonly Stack<ScreenLayoutControl> m_Menus = new Stack<ScreenLayoutControl>();
 
@@ -98,7 +98,7 @@ namespace FenriZa.Pdt
 
         private delegate void ParseData(string data);
 
-        private delegate void CallShowScreen();
+        private delegate void CallShowScreen(ScreenState screenState);
 
         private enum ScreenState
         {
@@ -175,8 +175,17 @@ namespace FenriZa.Pdt
 
         private void OnProcessMessageErrorMessage(object sender, ErrorMessageEventArgs e)
         {
+            // Dismissing the error shows the screen it covers, or the one still waiting under an
+            // earlier error. The server has answered, so a connecting screen gives way to waiting.
+            ScreenState nextScreenState = (m_ScreenState == ScreenState.ErrorMessage) ? m_NextScreenState : m_ScreenState;
+            if (m_ScreenState == ScreenState.Connecting || m_ScreenState == ScreenState.Reconnecting || m_ScreenState == ScreenState.Disconnect)
+            {
+                nextScreenState = ScreenState.Waiting;
+            }
+
             m_ErrorMessageControl.AssignError(e.ErrorCode, e.ErrorMessage);
             ProcessShowScreen(ScreenState.ErrorMessage);
+            m_NextScreenState = nextScreenState;
         }
 
         private void OnProcessMessagesHeartbeat(object sender, EventArgs e)
@@ -449,7 +458,7 @@ namespace FenriZa.Pdt
             }
 
             // A user screen replaces the contents of the single shared control. A menu gets a new
-            // control on the stack, so earlier menus stay intact.
+            // control on the stack, in place of the menu before it.
             if (e.ScreenType == ScreenType.User)
             {
                 m_ScreenLayoutControl.ClearControls();
@@ -464,6 +473,10 @@ namespace FenriZa.Pdt
                 screenLayout.AddControls(controls);
                 screenLayout.Dock = DockStyle.Fill;
 
+                if (m_Menus.Count > 0)
+                {
+                    m_Menus.Pop().Dispose();
+                }
                 m_Menus.Push(screenLayout);
 
                 ProcessShowScreen(ScreenState.MenuScreen);
@@ -525,10 +538,18 @@ namespace FenriZa.Pdt
         /// <param name="e">Empty event argument</param>
         private void OnErrorConnecting(object sender, EventArgs e)
         {
-            // While reconnecting, a failed connect keeps the Reconnecting state. Showing it again
-            // restarts the timer, so attempts repeat until one succeeds. Any other failure goes to
-            // the configuration screen.
-            if (m_ScreenState != ScreenState.Reconnecting)
+            // A reconnect attempt fails on the thread pool; the screen state is only used on the
+            // UI thread.
+            if (InvokeRequired)
+            {
+                Invoke(new EventHandler(OnErrorConnecting), sender, e);
+                return;
+            }
+
+            // While reconnecting, or after a Disconnect, a failed connect keeps that state. Showing
+            // it again restarts the timer, so attempts repeat until one succeeds. Any other failure
+            // goes to the configuration screen.
+            if (m_ScreenState != ScreenState.Reconnecting && m_ScreenState != ScreenState.Disconnect)
             {
                 m_ScreenState = ScreenState.ErrorConnecting;
             }
@@ -681,9 +702,16 @@ namespace FenriZa.Pdt
         /// <param name="screenState">Screen state to set up</param>
         private void ProcessShowScreen(ScreenState screenState)
         {
+            // The screen state is read and written on the UI thread only. Invoke blocks the
+            // calling thread until the screen is switched, so the caller sees the new state in
+            // place.
+            if (InvokeRequired)
+            {
+                Invoke(new CallShowScreen(ProcessShowScreen), screenState);
+            }
             // While an error message is showing, other screen requests are only remembered; the
             // latest one wins and is shown after the user dismisses the error.
-            if (m_ScreenState == ScreenState.ErrorMessage && screenState != ScreenState.ErrorMessage)
+            else if (m_ScreenState == ScreenState.ErrorMessage && screenState != ScreenState.ErrorMessage)
             {
                 m_NextScreenState = screenState;
             }
@@ -691,16 +719,7 @@ namespace FenriZa.Pdt
             {
                 m_ScreenState = screenState;
                 m_NextScreenState = ScreenState.None;
-                if (InvokeRequired)
-                {
-                    // Invoke blocks the calling thread until the screen is switched, so the caller
-                    // sees the new state in place.
-                    Invoke(new CallShowScreen(ShowScreen));
-                }
-                else
-                {
-                    ShowScreen();
-                }
+                ShowScreen();
             }
         }
 

@@ -45,6 +45,20 @@ namespace FenriZa.Pdt.Tests
         }
 
         [Fact]
+        public void SavingTheHeldListAgainKeepsItsStyles()
+        {
+            StyleOperations styles = Styles(" background ~#FF102030");
+            List<StyleEntity> held = new List<StyleEntity>() { new StyleEntity(1) };
+            held[0].StyleItems.Add(new StyleItemEntity() { Name = "Background", Value = "#FF405060" });
+            styles.Save(held);
+            styles.Save(held);
+
+            Label label = new Label();
+            styles.AssignStyle(label, 1);
+            Assert.Equal(Argb(64, 80, 96), label.BackColor.ToArgb());
+        }
+
+        [Fact]
         public void FontItemsBuildOnTheCurrentFont()
         {
             Button button = new Button();

@@ -114,6 +114,11 @@ namespace FenriZa.Pdt.Tests
                 terminal.Send("ScreenLayout|Menu|" + Item("Button", 0, 0, 4, 1, "Menu", "None", "", -1, "M", 999));
                 terminal.Until(() => terminal.Form.Controls.OfType<ScreenLayoutControl>().Any(s => s.Visible && s.Controls.ContainsKey("M")));
 
+                // A later menu releases the one it covers, so the form holds it and the user screen.
+                terminal.Send("ScreenLayout|Menu|" + Item("Button", 0, 0, 4, 1, "Menu", "None", "", -1, "M2", 999));
+                terminal.Until(() => terminal.Form.Controls.OfType<ScreenLayoutControl>().Any(s => s.Visible && s.Controls.ContainsKey("M2")));
+                Assert.Equal(2, terminal.Ui(() => terminal.Form.Controls.OfType<ScreenLayoutControl>().Count()));
+
                 terminal.Send("ScreenLayout|User|" + string.Join("`",
                     Item("Label", 1, 2, 2, 1, "Name", "None", "", 1, "L", 999),
                     Item("TextBox", 0, 3, 4, 1, "", "None", "", -1, "T", 1),
@@ -197,6 +202,13 @@ namespace FenriZa.Pdt.Tests
                 terminal.Ui(() => { ((Button)Child(error, "m_OkButton")).PerformClick(); return true; });
                 Assert.True(terminal.Ui(() => user.Visible && !error.Visible));
                 Assert.Equal(1, terminal.Ui(() => terminal.Form.Controls.OfType<ScreenLayoutControl>().Count(s => s.Visible)));
+
+                // With nothing arriving meanwhile, OK shows the screen under the errors again.
+                terminal.Send("ErrorMessage|E8|Again");
+                terminal.Send("ErrorMessage|E9|Twice");
+                terminal.Until(() => error.Visible && Child(error, "m_ErrorCode").Text == "E9");
+                terminal.Ui(() => { ((Button)Child(error, "m_OkButton")).PerformClick(); return true; });
+                Assert.True(terminal.Ui(() => user.Visible && !error.Visible));
             }
         }
 
@@ -219,6 +231,15 @@ namespace FenriZa.Pdt.Tests
                 watch.Restart();
                 terminal.Accept();
                 Assert.InRange(watch.ElapsedMilliseconds, 500, 2000);
+
+                // A failed reconnect after a Disconnect keeps retrying.
+                terminal.StopListening();
+                terminal.Send("Disconnect|100");
+                Assert.Null(terminal.Receive());
+                Thread.Sleep(1500);
+                Assert.True(terminal.Shows<ReconnectingControl>());
+                terminal.StartListening();
+                terminal.Accept();
             }
         }
 

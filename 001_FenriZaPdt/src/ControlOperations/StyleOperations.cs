@@ -61,9 +61,9 @@ namespace FenriZa.Pdt.ControlOperations
                 throw new ArgumentNullException("styles");
             }
 
-            // The previous list is cleared, so anyone still holding it sees it emptied. Passing
-            // the list already held clears it before it is stored, leaving no styles.
-            if (m_Styles != null)
+            // The previous list is cleared, so anyone still holding it sees it emptied. The list
+            // already held is kept as it is.
+            if (m_Styles != null && m_Styles != styles)
             {
                 m_Styles.Clear();
                 m_Styles = null;
