@@ -206,13 +206,13 @@ namespace FenriZa.Pdt
         {
             m_DeviceInformation = new DeviceEntity(e.SkinId)
             {
-                GridColumns = e.GridColums,
+                GridColumns = e.GridColumns,
                 GridRows = e.GridRows
             };
 
             // Width and height are the form's size at this moment; a later resize does not move
             // the grid.
-            m_GridOperations = new GridOperations(this.Width, this.Height, e.GridColums, e.GridRows);
+            m_GridOperations = new GridOperations(this.Width, this.Height, e.GridColumns, e.GridRows);
 
             // With new skins the start request is sent only after the styles arrive (see
             // OnProcessMessagesSkinInformation). Otherwise the process starts now.

@@ -22,7 +22,7 @@ namespace FenriZa.Pdt
         /// </summary>
         private const int MessageTypePosition = 0;
         private const int ScreenTypePosition = 1;
-        private const int ScreenContolsPosition = 2;
+        private const int ScreenControlsPosition = 2;
         /// <summary>
         /// Indexes from here through ScreenLayoutColumnWidthsPosition are into one control's '~'
         /// split and must stay below ScreenLayoutControlItems.
@@ -251,7 +251,7 @@ namespace FenriZa.Pdt
                     if (parsedData.Length == 3)
                     {
                         // Process Screen Layout
-                        ProcessScreenLayout((ScreenType)Enum.Parse(typeof(ScreenType), parsedData[ScreenTypePosition], true), parsedData[ScreenContolsPosition]);
+                        ProcessScreenLayout((ScreenType)Enum.Parse(typeof(ScreenType), parsedData[ScreenTypePosition], true), parsedData[ScreenControlsPosition]);
                     }
                     else
                     {
@@ -396,7 +396,7 @@ namespace FenriZa.Pdt
             if (deviceInformation != null)
             {
                 // The args are only built when a handler is attached.
-                DeviceInformationEventArgs dies = new DeviceInformationEventArgs() { SkinId = skinId, GridColums = gridColumns, GridRows = gridRows };
+                DeviceInformationEventArgs dies = new DeviceInformationEventArgs() { SkinId = skinId, GridColumns = gridColumns, GridRows = gridRows };
                 deviceInformation(this, dies);
             }
         }

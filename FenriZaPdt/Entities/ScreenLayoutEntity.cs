@@ -27,8 +27,8 @@ namespace FenriZa.Pdt.Entities
         /// <summary>
         /// ColumnHeaders and ColumnWidths are read by the same index, so their counts should match.
         /// </summary>
-        private List<string> m_ColumHeaders;
-        private List<int> m_ColumWidths;
+        private List<string> m_ColumnHeaders;
+        private List<int> m_ColumnWidths;
 
         public string Name
         {
@@ -110,14 +110,14 @@ namespace FenriZa.Pdt.Entities
 
         public List<string> ColumnHeaders
         {
-            get { return m_ColumHeaders; }
-            set { m_ColumHeaders = value; }
+            get { return m_ColumnHeaders; }
+            set { m_ColumnHeaders = value; }
         }
 
         public List<int> ColumnWidths
         {
-            get { return m_ColumWidths; }
-            set { m_ColumWidths = value; }
+            get { return m_ColumnWidths; }
+            set { m_ColumnWidths = value; }
         }
     }
 }

@@ -9,10 +9,7 @@ namespace FenriZa.Pdt.EventArguments
         private int m_GridRows;
 
         public int SkinId { get { return m_SkinId; } set { m_SkinId = value; } }
-        /// <summary>
-        /// The property name is spelled GridColums; renaming it breaks every caller that uses it.
-        /// </summary>
-        public int GridColums { get { return m_GridColumns; } set { m_GridColumns = value; } }
+        public int GridColumns { get { return m_GridColumns; } set { m_GridColumns = value; } }
         public int GridRows { get { return m_GridRows; } set { m_GridRows = value; } }
     }
 }
