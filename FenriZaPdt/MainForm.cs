@@ -273,18 +273,18 @@ namespace FenriZa.Pdt
             {
                 if (sender is Button)
                 {
-                    Button sv = (Button)sender;
+                    Button button = (Button)sender;
 
-                    m_LastControlFocused = sv;
+                    m_LastControlFocused = button;
 
-                    ScreenLayoutEntity item = (ScreenLayoutEntity)sv.Tag;
+                    ScreenLayoutEntity item = (ScreenLayoutEntity)button.Tag;
 
                     // Buttons on a menu or user screen are children of a ScreenLayoutControl,
                     // which gathers the return variables; a button with any other parent sends
                     // nothing.
-                    if (sv.Parent is ScreenLayoutControl)
+                    if (button.Parent is ScreenLayoutControl)
                     {
-                        ScreenLayoutControl parent = (ScreenLayoutControl)sv.Parent;
+                        ScreenLayoutControl parent = (ScreenLayoutControl)button.Parent;
 
                         m_ClientCommunicator.Send(ServerMessageHelper.BuildMessage(ServerMessages.ScreenLayoutConfirm
                             , m_SubscriptionInformation.DeviceId

@@ -461,27 +461,27 @@ namespace FenriZa.Pdt
                     if (!string.IsNullOrEmpty(screenControlSegments[ScreenLayoutTablePosition]))
                     {
                         sce.Table = new DataTable();
-                        foreach (string x in screenControlSegments[ScreenLayoutTablePosition].Split(Constants.SegmentListSeparator))
+                        foreach (string tableRow in screenControlSegments[ScreenLayoutTablePosition].Split(Constants.SegmentListSeparator))
                         {
-                            string[] y = x.Split(Constants.ContentsSeparator);
+                            string[] cells = tableRow.Split(Constants.ContentsSeparator);
 
                             // Column names are added as plain text without Base64 decoding, and
                             // all columns are string-typed and read-only.
                             if (sce.Table.Columns.Count == 0)
                             {
-                                foreach (string z in y)
+                                foreach (string columnName in cells)
                                 {
-                                    sce.Table.Columns.Add(z, typeof(string));
-                                    sce.Table.Columns[z].ReadOnly = true;
+                                    sce.Table.Columns.Add(columnName, typeof(string));
+                                    sce.Table.Columns[columnName].ReadOnly = true;
                                 }
                             }
                             else
                             {
                                 int j = 0;
                                 DataRow dr = sce.Table.NewRow();
-                                foreach (string z in y)
+                                foreach (string cell in cells)
                                 {
-                                    dr[j] = Base64Encoding.FromBase64(z);
+                                    dr[j] = Base64Encoding.FromBase64(cell);
                                     j++;
                                 }
                                 sce.Table.Rows.Add(dr);

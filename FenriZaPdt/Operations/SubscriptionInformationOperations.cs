@@ -14,36 +14,36 @@ namespace FenriZa.Pdt.Operations
         {
             if (s_SubscriptionInformation == null)
             {
-                ClientSettings m_ClientSettings = new ClientSettings();
-                m_ClientSettings.Load();
+                ClientSettings clientSettings = new ClientSettings();
+                clientSettings.Load();
 
                 // Empty settings fall back to fixed defaults, which are then saved so later loads
                 // return them.
-                if (string.IsNullOrEmpty(m_ClientSettings.DeviceId))
+                if (string.IsNullOrEmpty(clientSettings.DeviceId))
                 {
-                    m_ClientSettings.DeviceId = "DeviceId1";
+                    clientSettings.DeviceId = "DeviceId1";
 
                 }
 
-                if (string.IsNullOrEmpty(m_ClientSettings.DeviceType))
+                if (string.IsNullOrEmpty(clientSettings.DeviceType))
                 {
-                    m_ClientSettings.DeviceType = "PDT";
+                    clientSettings.DeviceType = "PDT";
 
                 }
 
                 // LicenceCode and Version are fixed literals and do not come from settings.
                 s_SubscriptionInformation = new SubscriptionEntity()
                 {
-                    DeviceId = m_ClientSettings.DeviceId
+                    DeviceId = clientSettings.DeviceId
                     ,
-                    DeviceType = m_ClientSettings.DeviceType
+                    DeviceType = clientSettings.DeviceType
                     ,
                     LicenceCode = "LicenceCode"
                     ,
                     Version = "Version"
                 };
 
-                m_ClientSettings.Save();
+                clientSettings.Save();
 
             }
 
