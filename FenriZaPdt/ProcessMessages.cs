@@ -247,8 +247,7 @@ namespace FenriZa.Pdt
                 #region [ ScreenLayout ]
 
                 case ClientMessages.ScreenLayout:
-                    // Compared with the literal 3, which equals ScreenLayoutMessageSegments.
-                    if (parsedData.Length == 3)
+                    if (parsedData.Length == ScreenLayoutMessageSegments)
                     {
                         // Process Screen Layout
                         ProcessScreenLayout((ScreenType)Enum.Parse(typeof(ScreenType), parsedData[ScreenTypePosition], true), parsedData[ScreenControlsPosition]);

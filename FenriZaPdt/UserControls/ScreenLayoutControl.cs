@@ -110,7 +110,7 @@ namespace FenriZa.Pdt.UserControls
                 {
                     // Fields are emitted in the order of this.Controls, not the order of
                     // returnVariables, and each control is emitted at most once however often its
-                    // name is listed. Fields are joined by a backtick (char 96), so a message with
+                    // name is listed. Fields are joined by a backtick, so a message with
                     // two fields reads "Single~Name~Value`Row~Grid~...".
                     if (returnVariables.Contains(control.Name))
                     {
@@ -121,7 +121,7 @@ namespace FenriZa.Pdt.UserControls
                             stringBuilder.AppendFormat(
                                 CultureInfo.InvariantCulture,
                                 "{0}{1}",
-                                stringBuilder.Length > 0 ? ((char)96).ToString() : string.Empty, 
+                                stringBuilder.Length > 0 ? Constants.ItemSeparator.ToString() : string.Empty, 
                                 BuildMessage(ScreenLayoutControl.Row, control.Name, BuildRowMessage((DataGrid)control)));
 
                         }
@@ -130,7 +130,7 @@ namespace FenriZa.Pdt.UserControls
                             stringBuilder.AppendFormat(
                                CultureInfo.InvariantCulture,
                                "{0}{1}",
-                               stringBuilder.Length > 0 ? ((char)96).ToString() : string.Empty,
+                               stringBuilder.Length > 0 ? Constants.ItemSeparator.ToString() : string.Empty,
                                BuildMessage(ScreenLayoutControl.Single, control.Name, Base64Encoding.ToBase64(control.Text)));
                         }                      
                     }
@@ -176,7 +176,7 @@ namespace FenriZa.Pdt.UserControls
             {
                 List<string> rowHeaders = new List<string>();
 
-                // Column names are sent as plain text and joined by a caret (char 94), so each
+                // Column names are sent as plain text and joined by a caret, so each
                 // name must not itself contain a caret or the later separators.
                 foreach (DataColumn column in view.Table.Columns)
                 {
@@ -184,13 +184,13 @@ namespace FenriZa.Pdt.UserControls
                     rowHeaderBuilder.AppendFormat(
                         CultureInfo.InvariantCulture,
                         "{0}{1}",
-                        rowHeaderBuilder.Length == 0 ? string.Empty : ((char)94).ToString(), 
+                        rowHeaderBuilder.Length == 0 ? string.Empty : Constants.ContentsSeparator.ToString(), 
                         column.ColumnName);
                 }
 
-                // A hash (char 35) ends the header list even when no row follows, so an empty view
+                // A hash ends the header list even when no row follows, so an empty view
                 // gives "A^B#".
-                rowHeaderBuilder.Append(((char)35).ToString());
+                rowHeaderBuilder.Append(Constants.SegmentListSeparator);
 
                 if (view.Count > 0 && dataGrid.CurrentRowIndex < view.Count)
                 {
@@ -206,7 +206,7 @@ namespace FenriZa.Pdt.UserControls
                         rowHeaderBuilder.AppendFormat(
                             CultureInfo.InvariantCulture,
                             "{0}{1}",
-                            firstRow ? string.Empty : ((char)94).ToString(),
+                            firstRow ? string.Empty : Constants.ContentsSeparator.ToString(),
                             Base64Encoding.ToBase64(dataRow[rowHeader].ToString()));
                         
                         firstRow = false;
@@ -228,12 +228,12 @@ namespace FenriZa.Pdt.UserControls
 
             foreach (object value in values)
             {
-                // Parts are joined by a tilde (char 126) and formatted with the invariant culture;
+                // Parts are joined by a tilde and formatted with the invariant culture;
                 // a null part adds nothing but keeps its tilde.
                 stringBuilder.AppendFormat(
                     CultureInfo.InvariantCulture, 
                     "{0}{1}",
-                    stringBuilder.Length > 0 ? ((char)126).ToString() : string.Empty, 
+                    stringBuilder.Length > 0 ? Constants.SegmentSeparator.ToString() : string.Empty, 
                     value);
             }
 
