@@ -422,7 +422,7 @@ namespace FenriZa.Pdt
                 {
                     // This even split also covers columns beyond the ColumnWidths list. Mixing the
                     // two can overrun the width, because totalWidth counts only the listed widths.
-                    column.Width = (gridWidth) / item.Table.Columns.Count;
+                    column.Width = gridWidth / item.Table.Columns.Count;
                 }
 
                 dataGridTableStyle.GridColumnStyles.Add(column);

@@ -432,7 +432,7 @@ namespace FenriZa.Pdt
                     sce.RowSpan = Convert.ToInt32(screenControlSegments[ScreenLayoutRowSpanPosition], CultureInfo.InvariantCulture);
                     // Control text arrives Base64-encoded so it cannot clash with the separator
                     // characters.
-                    sce.Text = (string)Base64Encoding.FromBase64(screenControlSegments[ScreenLayoutTextPosition]);
+                    sce.Text = Base64Encoding.FromBase64(screenControlSegments[ScreenLayoutTextPosition]);
                     sce.ControlAction = (ControlAction)Enum.Parse(typeof(ControlAction), screenControlSegments[ScreenLayoutControlActionPosition], true);
 
                     sce.ReturnVariables = new List<string>();

@@ -95,8 +95,6 @@ namespace FenriZa.Pdt.ControlOperations
                         // the remaining items are still applied.
                         try
                         {
-                            String name = styleItem.Name.Trim().ToUpper();
-
                             AssignStyle(control, styleItem);
                             
                         }
@@ -124,7 +122,6 @@ namespace FenriZa.Pdt.ControlOperations
                     {
                         try
                         {
-                            String name = styleItem.Name.Trim().ToUpper();
                             AssignStyle(control, styleItem);
                         }
                         catch
@@ -403,9 +400,9 @@ namespace FenriZa.Pdt.ControlOperations
         private static Color GetColour(string colour)
         {
             return Color.FromArgb(
-                int.Parse((colour).Substring(3, 2), System.Globalization.NumberStyles.HexNumber),
-                int.Parse((colour).Substring(5, 2), System.Globalization.NumberStyles.HexNumber),
-                int.Parse((colour.ToString()).Substring(7, 2), System.Globalization.NumberStyles.HexNumber));
+                int.Parse(colour.Substring(3, 2), System.Globalization.NumberStyles.HexNumber),
+                int.Parse(colour.Substring(5, 2), System.Globalization.NumberStyles.HexNumber),
+                int.Parse(colour.Substring(7, 2), System.Globalization.NumberStyles.HexNumber));
 
         }
 
