@@ -9,8 +9,9 @@ using Xunit;
 namespace FenriZa.Pdt.Tests
 {
     /// <summary>
-    /// One test for each job in JOBS.md, through MainForm as Program.Main runs it. The test plays
-    /// the server; from job 5 on it answers the subscription as an accepting server would.
+    /// One test for each thing the terminal does, through MainForm as Program.Main runs it. The
+    /// test plays the server; from the device information on it answers the subscription as an
+    /// accepting server would.
     /// </summary>
     public class JobTests
     {
